@@ -340,6 +340,25 @@ namespace ProjectDirector.Domain.Concretes
             return ctx.Contacts.Where(x => x.CustomerId == id).ToList();
         }
 
+        public int AddContact(Contact contact)
+        {
+            try
+            {
+                if (contact != null)
+                {
+                    ctx.Contacts.InsertOnSubmit(contact);
+                    SaveChanges();
+
+                    return 1;
+                }
+            }
+            catch (Exception ex)
+            {
+                DiagnosticLog.LogError(ex);
+            }
+            return 0;
+        }
+
         #endregion
     }
 }
