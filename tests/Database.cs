@@ -1,0 +1,36 @@
+using System.Configuration;
+using System.Data.SqlServerCe;
+using System.IO;
+using ProjectDirector.Domain.Concretes;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ProjectDirector.Tests
+{
+    /// <summary>
+    /// Each test starts on a new database built from the project's schema file.
+    /// </summary>
+    static class Database
+    {
+        public static readonly string Connection = ConfigurationManager.ConnectionStrings["ProjectDirector"].ConnectionString;
+
+        public static ProjectDirectorRepository Fresh()
+        {
+            File.Delete("ProjectDirector.sdf");
+            using (var connection = new SqlCeConnection { ConnectionString = Connection })
+            {
+                connection.Open();
+                var command = connection.CreateCommand();
+                command.CommandText = File.ReadAllText("Schema.sql");
+                command.ExecuteNonQuery();
+            }
+            return new ProjectDirectorRepository(Connection);
+        }
+
+        public static ProjectDirectorRepository Reopen()
+        {
+            return new ProjectDirectorRepository(Connection);
+        }
+    }
+}
