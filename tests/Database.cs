@@ -18,6 +18,7 @@ namespace ProjectDirector.Tests
         public static ProjectDirectorRepository Fresh()
         {
             File.Delete("ProjectDirector.sdf");
+            Directory.CreateDirectory("App_Data");
             using (var connection = new SqlCeConnection { ConnectionString = Connection })
             {
                 connection.Open();

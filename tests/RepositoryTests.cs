@@ -170,14 +170,14 @@ namespace ProjectDirector.Tests
         {
             var duplicate = NewEmployee();
             duplicate.UserId = Alan;
-            File.Delete("Error.log");
+            File.Delete("App_Data/Error.log");
             Assert.Equal(0, Database.Fresh().AddEmployee(duplicate, NewAddress()));
-            Assert.False(File.Exists("Error.log"));
+            Assert.False(File.Exists("App_Data/Error.log"));
 
-            File.WriteAllText("Error.log", "earlier entry\n");
+            File.WriteAllText("App_Data/Error.log", "earlier entry\n");
             Assert.Equal(0, Database.Fresh().AddEmployee(duplicate, NewAddress()));
 
-            string log = File.ReadAllText("Error.log");
+            string log = File.ReadAllText("App_Data/Error.log");
             Assert.StartsWith("earlier entry\n", log);
             Assert.Contains("Error Log - Date and Time of exception: ", log);
         }

@@ -1,0 +1,1 @@
+<%@ Application Inherits="ProjectDirector.MvcApplication" Language="C#" %>

@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
+using System.Web.Security;
+using ProjectDirector.Controllers;
+using ProjectDirector.Domain.Entities;
+using ProjectDirector.ViewModels;
+using Xunit;
+
+namespace ProjectDirector.Tests
+{
+    public class WebTests
+    {
+        static readonly Guid Alan = new Guid("2c3b7a0e-0f5e-4d4a-9a51-5f0e1c3b7a01");
+
+        /// <summary>
+        /// Gives the controller a request, signed in as the given user when one is named.
+        /// </summary>
+        static T InRequest<T>(T controller, string user = null) where T : Controller
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+            var http = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
+            if (user != null)
+                http.User = new GenericPrincipal(new GenericIdentity(user), null);
+            HttpContext.Current = http;
+            var request = new RequestContext(new HttpContextWrapper(http), new RouteData());
+            controller.ControllerContext = new ControllerContext(request, controller);
+            controller.Url = new UrlHelper(request);
+            return controller;
+        }
+
+        [Fact]
+        public void RegisteredUserSignsInWithTheRightPasswordOnly()
+        {
+            Database.Fresh();
+            Assert.IsType<RedirectToRouteResult>(InRequest(new AccountController()).Register("ann", "ann@example.com", "secret1"));
+            Assert.IsType<RedirectToRouteResult>(InRequest(new AccountController()).LogOn("ann", "secret1", null));
+
+            var wrong = InRequest(new AccountController());
+            Assert.IsType<ViewResult>(wrong.LogOn("ann", "secret2", null));
+            Assert.False(wrong.ModelState.IsValid);
+        }
+
+        [Fact]
+        public void ListPagesTwentyEmployeesAndLeavesDeletedOnesOut()
+        {
+            var repository = Database.Fresh();
+            for (int i = 0; i < 20; i++)
+                repository.AddEmployee(new Employee { UserId = Guid.NewGuid(), FirstName = "Zed" + i }, new Address());
+            repository.DeleteEmployee(new Employee { UserId = Alan, IsDeleted = true });
+
+            var controller = new EmployeeController(Database.Reopen());
+            var first = (EmployeeViewModel)((ViewResult)controller.List(1)).Model;
+            var second = (EmployeeViewModel)((ViewResult)controller.List(2)).Model;
+
+            Assert.Equal(20, first.Employees.Count);
+            Assert.Equal("Brenda", first.Employees[0].FirstName);
+            Assert.Equal(2, first.PagingInfo.TotalPages);
+            Assert.Equal(2, second.Employees.Count);
+        }
+    }
+}
