@@ -1,3 +1,4 @@
+using System;
 using System.Configuration;
 using System.Data.SqlServerCe;
 using System.IO;
@@ -13,6 +14,7 @@ namespace ProjectDirector.Tests
     /// </summary>
     static class Database
     {
+        public static readonly Guid Alan = new Guid("2c3b7a0e-0f5e-4d4a-9a51-5f0e1c3b7a01");
         public static readonly string Connection = ConfigurationManager.ConnectionStrings["ProjectDirector"].ConnectionString;
 
         public static ProjectDirectorRepository Fresh()

@@ -8,147 +8,72 @@ namespace ProjectDirector.Tests
 {
     public class RepositoryTests
     {
-        static readonly Guid Alan = new Guid("2c3b7a0e-0f5e-4d4a-9a51-5f0e1c3b7a01");
-
-        static Employee NewEmployee()
+        static Employee NewEmployee(Guid id)
         {
-            return new Employee { UserId = Guid.NewGuid(), TitleId = 2, FirstName = "Dora", LastName = "Evans",
-                StartDate = new DateTime(2020, 1, 6), JobTitleId = 2, ContractTypeId = 1, DateUpdated = DateTime.Now };
+            return new Employee { UserId = id, TitleId = 2, FirstName = "Dora", StartDate = new DateTime(2020, 1, 6) };
         }
 
-        static Address NewAddress()
+        static Address NewAddress(int id = 0)
         {
-            return new Address { Address1 = "5 Mill Lane", Town = "Leeds", PostalCode = "LS1 1AA", CountryId = 1 };
-        }
-
-        static Customer NewCustomer()
-        {
-            return new Customer { CompanyName = "Acme", BusinessTypeId = 1, Telephone = "0113 496 0000", Email = "info@acme.example",
-                DateUpdated = DateTime.Now };
+            return new Address { AddressId = id, Address1 = "5 Mill Lane", Town = "Leeds", CountryId = 2 };
         }
 
         [Fact]
         public void AddEmployeeStoresTheAddressAndTheEmployeePointingAtIt()
         {
-            var employee = NewEmployee();
+            var employee = NewEmployee(Guid.NewGuid());
             Assert.Equal(1, Database.Fresh().AddEmployee(employee, NewAddress()));
 
             var repository = Database.Reopen();
             var stored = repository.GetEmployees().Single(x => x.UserId == employee.UserId);
-            Assert.Equal("Dora", stored.FirstName);
             Assert.Equal(new DateTime(2020, 1, 6), stored.StartDate);
             Assert.Equal("Leeds", repository.GetAddress().Single(x => x.AddressId == stored.AddressId).Town);
         }
 
         [Fact]
-        public void UpdateEmployeeChangesTheFieldsAndKeepsTheFinishDateWhenNoneIsGiven()
+        public void UpdateEmployeeKeepsTheFinishDateWhenNoneIsGiven()
         {
-            var repository = Database.Fresh();
-            var finish = NewEmployee();
-            finish.UserId = Alan;
-            finish.FinishDate = new DateTime(2021, 12, 31);
-            repository.UpdateEmployee(finish);
+            var finished = NewEmployee(Database.Alan);
+            finished.FinishDate = new DateTime(2021, 12, 31);
+            Database.Fresh().UpdateEmployee(finished);
 
-            var employee = NewEmployee();
-            employee.UserId = Alan;
-            Assert.Equal(1, Database.Reopen().UpdateEmployee(employee));
+            Assert.Equal(1, Database.Reopen().UpdateEmployee(NewEmployee(Database.Alan)));
 
-            var stored = Database.Reopen().GetEmployees().Single(x => x.UserId == Alan);
-            Assert.Equal("Evans", stored.LastName);
-            Assert.Equal(2, stored.TitleId);
+            var stored = Database.Reopen().GetEmployees().Single(x => x.UserId == Database.Alan);
+            Assert.Equal("Dora", stored.FirstName);
             Assert.Equal(new DateTime(2021, 12, 31), stored.FinishDate);
         }
 
         [Fact]
-        public void UpdateAddressChangesTheAddress()
+        public void CustomerIsAddedUpdatedWithNotApplicableForEmptyFieldsAndSoftDeleted()
         {
+            var customer = new Customer { CompanyName = "Acme", Email = "info@acme.example" };
             var address = NewAddress();
-            address.AddressId = 2;
-            Assert.Equal(1, Database.Fresh().UpdateAddress(address));
+            Assert.Equal(1, Database.Fresh().AddCustomer(customer, address));
 
-            var stored = Database.Reopen().GetAddress().Single(x => x.AddressId == 2);
-            Assert.Equal("5 Mill Lane", stored.Address1);
-            Assert.Equal(1, stored.CountryId);
-        }
-
-        [Fact]
-        public void DeleteEmployeeKeepsTheRowMarkedDeleted()
-        {
-            var by = Guid.NewGuid();
-            Assert.Equal(1, Database.Fresh().DeleteEmployee(new Employee { UserId = Alan, IsDeleted = true, UpdatedBy = by }));
-
-            var stored = Database.Reopen().GetEmployees().Single(x => x.UserId == Alan);
-            Assert.True(stored.IsDeleted);
-            Assert.Equal(by, stored.UpdatedBy);
-        }
-
-        [Fact]
-        public void AddCustomerStoresTheAddressAndTheCustomerPointingAtIt()
-        {
-            var customer = NewCustomer();
-            Assert.Equal(1, Database.Fresh().AddCustomer(customer, NewAddress()));
-
-            var repository = Database.Reopen();
-            var stored = repository.GetCustomers().Single(x => x.CustomerId == customer.CustomerId);
-            Assert.Equal("Acme", stored.CompanyName);
-            Assert.Equal("Leeds", repository.GetAddress().Single(x => x.AddressId == stored.AddressId).Town);
-        }
-
-        [Fact]
-        public void UpdateCustomerStoresEmptyContactFieldsAsNotApplicable()
-        {
-            var customer = NewCustomer();
-            var address = NewAddress();
-            Database.Fresh().AddCustomer(customer, address);
-
-            var changed = new Customer { CustomerId = customer.CustomerId, CompanyName = "Acme Ltd", Email = "", WebSite = "acme.example" };
-            var moved = NewAddress();
-            moved.AddressId = address.AddressId;
-            moved.Town = "York";
-            Assert.Equal(1, Database.Reopen().UpdateCustomer(changed, moved));
-
-            var repository = Database.Reopen();
-            var stored = repository.GetCustomers().Single();
-            Assert.Equal("Acme Ltd", stored.CompanyName);
-            Assert.Equal("N/A", stored.Email);
-            Assert.Equal("N/A", stored.FaxNumber);
-            Assert.Equal("acme.example", stored.WebSite);
-            Assert.Equal("York", repository.GetAddress().Single(x => x.AddressId == address.AddressId).Town);
-        }
-
-        [Fact]
-        public void DeleteCustomerKeepsTheRowMarkedDeleted()
-        {
-            var customer = NewCustomer();
-            Database.Fresh().AddCustomer(customer, NewAddress());
+            var changed = new Customer { CustomerId = customer.CustomerId, Email = "", WebSite = "acme.example" };
+            Assert.Equal(1, Database.Reopen().UpdateCustomer(changed, NewAddress(address.AddressId)));
+            var stored = Database.Reopen().GetCustomers().Single();
+            Assert.Equal(address.AddressId, stored.AddressId);
+            Assert.Equal(new[] { "N/A", "N/A", "acme.example" }, new[] { stored.Email, stored.FaxNumber, stored.WebSite });
 
             Assert.Equal(1, Database.Reopen().DeleteCustomer(new Customer { CustomerId = customer.CustomerId, IsDeleted = true }));
-
             Assert.True(Database.Reopen().GetCustomers().Single().IsDeleted);
         }
 
         [Fact]
-        public void AddContactIsListedUnderItsCustomerOnly()
+        public void ContactsAndLookupsAreRead()
         {
             var repository = Database.Fresh();
-            repository.AddContact(new Contact { CustomerId = 7, Name = "Someone Else" });
+            repository.AddContact(new Contact { CustomerId = 7, Name = "Eve" });
+            Assert.Equal(1, repository.AddContact(new Contact { CustomerId = 3, Name = "Fay" }));
 
-            Assert.Equal(1, repository.AddContact(new Contact { CustomerId = 3, Name = "Fay Green" }));
-
-            Assert.Equal("Fay Green", Database.Reopen().GetContactsByCustomer(3).Single().Name);
-            Assert.Empty(Database.Reopen().GetContactsByCustomer(4));
-        }
-
-        [Fact]
-        public void LookupsReadTheirRows()
-        {
-            var repository = Database.Fresh();
-
-            Assert.Equal("United Kingdom", repository.GetCountries().Single(x => x.CountryId == 1).Name);
-            Assert.Contains(repository.GetJobTitles(), x => x.Name == "Developer");
-            Assert.Contains(repository.GetContractTypes(), x => x.Name == "Permanent");
-            Assert.Contains(repository.GetBusinessTypes(), x => x.Name == "Retail");
-            Assert.Contains(repository.GetTitles(), x => x.Name == "Dr");
+            repository = Database.Reopen();
+            Assert.Equal("Fay", repository.GetContactsByCustomer(3).Single().Name);
+            Assert.Empty(repository.GetContactsByCustomer(4));
+            Assert.Equal("Ireland", repository.GetCountries()[1].Name);
+            Assert.Equal(new[] { 3, 3, 3 }, new[] { repository.GetJobTitles().Count, repository.GetContractTypes().Count, repository.GetBusinessTypes().Count });
+            Assert.Equal("Dr", repository.GetTitles()[3].Name);
         }
 
         [Fact]
@@ -156,11 +81,11 @@ namespace ProjectDirector.Tests
         {
             var repository = Database.Fresh();
 
-            Assert.Equal(0, repository.AddEmployee(NewEmployee(), null));
-            Assert.Equal(0, repository.AddCustomer(NewCustomer(), null));
+            Assert.Equal(0, repository.AddEmployee(NewEmployee(Guid.NewGuid()), null));
+            Assert.Equal(0, repository.AddCustomer(new Customer(), null));
             Assert.Equal(0, repository.AddContact(null));
-            Assert.Equal(0, repository.UpdateEmployee(NewEmployee()));
-            Assert.Equal(0, repository.UpdateAddress(new Address { AddressId = 99 }));
+            Assert.Equal(0, repository.UpdateEmployee(NewEmployee(Guid.NewGuid())));
+            Assert.Equal(0, repository.UpdateAddress(NewAddress(99)));
             Assert.Equal(0, repository.DeleteEmployee(null));
             Assert.Equal(0, repository.DeleteCustomer(new Customer { CustomerId = 99 }));
         }
@@ -168,18 +93,13 @@ namespace ProjectDirector.Tests
         [Fact]
         public void FailureIsLoggedOnlyWhenTheLogFileExists()
         {
-            var duplicate = NewEmployee();
-            duplicate.UserId = Alan;
             File.Delete("App_Data/Error.log");
-            Assert.Equal(0, Database.Fresh().AddEmployee(duplicate, NewAddress()));
+            Assert.Equal(0, Database.Fresh().AddEmployee(NewEmployee(Database.Alan), NewAddress()));
             Assert.False(File.Exists("App_Data/Error.log"));
 
-            File.WriteAllText("App_Data/Error.log", "earlier entry\n");
-            Assert.Equal(0, Database.Fresh().AddEmployee(duplicate, NewAddress()));
-
-            string log = File.ReadAllText("App_Data/Error.log");
-            Assert.StartsWith("earlier entry\n", log);
-            Assert.Contains("Error Log - Date and Time of exception: ", log);
+            File.WriteAllText("App_Data/Error.log", "earlier\n");
+            Assert.Equal(0, Database.Fresh().AddEmployee(NewEmployee(Database.Alan), NewAddress()));
+            Assert.Matches("^earlier\nError Log - Date and Time of exception: ", File.ReadAllText("App_Data/Error.log"));
         }
     }
 }

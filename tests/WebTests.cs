@@ -14,8 +14,6 @@ namespace ProjectDirector.Tests
 {
     public class WebTests
     {
-        static readonly Guid Alan = new Guid("2c3b7a0e-0f5e-4d4a-9a51-5f0e1c3b7a01");
-
         /// <summary>
         /// Gives the controller a request, signed in as the given user when one is named.
         /// </summary>
@@ -51,7 +49,7 @@ namespace ProjectDirector.Tests
             var repository = Database.Fresh();
             for (int i = 0; i < 20; i++)
                 repository.AddEmployee(new Employee { UserId = Guid.NewGuid(), FirstName = "Zed" + i }, new Address());
-            repository.DeleteEmployee(new Employee { UserId = Alan, IsDeleted = true });
+            repository.DeleteEmployee(new Employee { UserId = Database.Alan, IsDeleted = true });
 
             var controller = new EmployeeController(Database.Reopen());
             var first = (EmployeeViewModel)((ViewResult)controller.List(1)).Model;
