@@ -108,6 +108,7 @@ namespace ProjectDirector.Controllers
                 }
                 else
                 {
+                    ModelStateError("Edit");
                     EmployeeViewModel modelState = FillEmployeeViewModelForUpdate(model.Employee.UserId.ToString());
                     return View(modelState);
                 }
