@@ -84,6 +84,10 @@ namespace ProjectDirector.Domain.Entities
         [Column] public string Town { get; set; }
         [Column] public string PostalCode { get; set; }
         [Column] public int CountryId { get; set; }
+
+        private EntityRef<Country> country;
+        [Association(Storage = "country", ThisKey = "CountryId", IsForeignKey = true)]
+        public Country Country { get { return country.Entity; } set { country.Entity = value; } }
     }
 
     [Table(Name = "dbo.Customer")]
