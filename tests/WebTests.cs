@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Security.Principal;
 using System.Web;
 using System.Web.Mvc;
@@ -59,6 +60,66 @@ namespace ProjectDirector.Tests
             Assert.Equal("Brenda", first.Employees[0].FirstName);
             Assert.Equal(2, first.PagingInfo.TotalPages);
             Assert.Equal(2, second.Employees.Count);
+        }
+
+        static EmployeeController SignedIn(out Guid key)
+        {
+            Database.Fresh();
+            MembershipCreateStatus status;
+            key = (Guid)Membership.CreateUser("ann", "secret1", "ann@example.com", null, null, true, out status).ProviderUserKey;
+            return InRequest(new EmployeeController(Database.Reopen()), "ann");
+        }
+
+        static Employee Stored()
+        {
+            return Database.Reopen().GetEmployees().Single(x => x.UserId == Database.Alan);
+        }
+
+        [Fact]
+        public void DetailsShowsTheEmployeeWithItsAddress()
+        {
+            Guid key;
+            var model = (EmployeeViewModel)((ViewResult)SignedIn(out key).Details(Database.Alan.ToString())).Model;
+
+            Assert.Equal("Alan", model.Employee.FirstName);
+            Assert.Equal("United Kingdom", model.Address.Country.Name);
+        }
+
+        [Fact]
+        public void EditSavesThenShowsDetailsAndAnInvalidFormComesBackWithItsLists()
+        {
+            Guid key;
+            var controller = SignedIn(out key);
+            var model = new EmployeeViewModel { Employee = new Employee { UserId = Database.Alan, FirstName = "Alana", StartDate = new DateTime(2011, 12, 25) } };
+
+            Assert.Equal("Details", ((RedirectToRouteResult)controller.Edit(model)).RouteValues["action"]);
+            Assert.Equal(new DateTime(2011, 12, 25), Stored().StartDate);
+            Assert.Equal(key, Stored().UpdatedBy);
+
+            controller.ModelState.AddModelError("Employee.StartDate", "The StartDate field is required.");
+            var form = (EmployeeViewModel)((ViewResult)controller.Edit(model)).Model;
+            Assert.Equal(new[] { 4, 3, 3 }, new[] { form.Titles.Count, form.JobTitles.Count, form.ContractTypes.Count });
+        }
+
+        [Fact]
+        public void EditAddressSavesThenShowsDetails()
+        {
+            Guid key;
+            var model = new EmployeeViewModel { Employee = new Employee { UserId = Database.Alan }, Address = new Address { AddressId = 1, Town = "Cork", CountryId = 2 } };
+
+            Assert.Equal("Details", ((RedirectToRouteResult)SignedIn(out key).EditAddress(model)).RouteValues["action"]);
+            Assert.Equal("Cork", Database.Reopen().GetAddress().Single(x => x.AddressId == 1).Town);
+        }
+
+        [Fact]
+        public void DeleteMarksTheEmployeeDeletedByTheUserThenShowsTheList()
+        {
+            Guid key;
+            var result = SignedIn(out key).Delete(new FormCollection { { "Employee.UserId", Database.Alan.ToString() } });
+
+            Assert.Equal("List", result.RouteValues["action"]);
+            Assert.True(Stored().IsDeleted);
+            Assert.Equal(key, Stored().UpdatedBy);
         }
     }
 }
