@@ -7,7 +7,7 @@
     <% using (Html.BeginForm()) { %>
         <p>User name <%= Html.TextBox("userName") %></p>
         <p>Email <%= Html.TextBox("email") %></p>
-        <p>Password <%= Html.Password("password") %> (at least 6 characters)</p>
+        <p>Password <%= Html.Password("password") %></p>
         <input type="submit" value="Register" />
     <% } %>
 </body>
