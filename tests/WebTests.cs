@@ -76,13 +76,15 @@ namespace ProjectDirector.Tests
         }
 
         [Fact]
-        public void DetailsShowsTheEmployeeWithItsAddress()
+        public void DetailsShowsTheEmployeeWithItsAddressOrNotFound()
         {
             Guid key;
-            var model = (EmployeeViewModel)((ViewResult)SignedIn(out key).Details(Database.Alan.ToString())).Model;
+            var controller = SignedIn(out key);
+            var model = (EmployeeViewModel)((ViewResult)controller.Details(Database.Alan.ToString())).Model;
 
             Assert.Equal("Alan", model.Employee.FirstName);
             Assert.Equal("United Kingdom", model.Address.Country.Name);
+            Assert.IsType<HttpNotFoundResult>(controller.Details(Guid.NewGuid().ToString()));
         }
 
         [Fact]

@@ -46,6 +46,8 @@ namespace ProjectDirector.Controllers
         public ActionResult Details(string id)
         {
             Employee employee = repository.GetEmployees().SingleOrDefault(x => x.UserId.ToString() == id);
+            if (employee == null)
+                return HttpNotFound();
             EmployeeViewModel model = new EmployeeViewModel
             {
                 Employee = employee,
@@ -58,6 +60,8 @@ namespace ProjectDirector.Controllers
         public ActionResult Edit(string id)
         {
             EmployeeViewModel model = FillEmployeeViewModelForUpdate(id);
+            if (model.Employee == null)
+                return HttpNotFound();
             return View(model);
         }
 
@@ -117,13 +121,15 @@ namespace ProjectDirector.Controllers
             {
                 DiagnosticLog.LogError(ex);
             }
-            return View();
+            return Edit(model.Employee.UserId.ToString());
         }
 
         [Authorize]
         public ActionResult EditAddress(int id)
         {
             EmployeeViewModel model = FillAddressModel(id);
+            if (model.Employee == null)
+                return HttpNotFound();
             return View(model);
         }
 
@@ -176,6 +182,8 @@ namespace ProjectDirector.Controllers
             { 
                 string id = form["Employee.UserId"].ToString();
                 employee = repository.GetEmployees().SingleOrDefault(x => x.UserId.ToString() == id);
+                if (employee == null)
+                    return RedirectToAction("List");
                 employee.IsDeleted = true;
                 employee.UpdatedBy = (Guid)System.Web.Security.Membership.GetUser(User.Identity.Name).ProviderUserKey;
                 employee.DateUpdated = DateTime.Now;
@@ -184,6 +192,8 @@ namespace ProjectDirector.Controllers
                     return RedirectToAction("List");
                 }
             }
+            if (employee == null)
+                return RedirectToAction("List");
             return RedirectToAction("Details",new{id = employee.UserId.ToString()});
         }
 
