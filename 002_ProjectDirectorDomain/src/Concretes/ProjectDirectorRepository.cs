@@ -305,10 +305,11 @@ namespace ProjectDirector.Domain.Concretes
                         query_address.CountryId = _address.CountryId;
 
                         SaveChanges();
+
+                        if (query_customer != null)
+                            return 1;
                     }
                 }
-
-                return 1;
             }
             catch (Exception ex)
             {
