@@ -19,6 +19,11 @@ namespace ProjectDirector.Domain.Concretes
 
         private static string monitorPath =
             ConfigurationManager.AppSettings["MonitorPath"].ToString();
+
+        /// <summary>
+        /// Requests that log at the same time write the file one after another.
+        /// </summary>
+        private static readonly object recordLock = new object();
         
 
         /// <summary>
@@ -64,11 +69,14 @@ namespace ProjectDirector.Domain.Concretes
                 // silently dropped rather than a new file being created.
                 if (File.Exists(errorPath))
                 {
-                    // The true argument opens in append mode, so earlier entries are kept and each
-                    // entry goes at the end of the file.
-                    StreamWriter author = new StreamWriter(errorPath, true);
-                    author.WriteLine(error);
-                    author.Close();
+                    lock (recordLock)
+                    {
+                        // The true argument opens in append mode, so earlier entries are kept and each
+                        // entry goes at the end of the file.
+                        StreamWriter author = new StreamWriter(errorPath, true);
+                        author.WriteLine(error);
+                        author.Close();
+                    }
                 }
             }
         }
