@@ -5,10 +5,10 @@ set -e
 cd "$(dirname "$0")"
 PORT=${PORT:-8080}
 FASTCGI_PORT=${FASTCGI_PORT:-9000}
-web=$PWD/001_System/src/ProjectDirector
+web=$PWD/src/ProjectDirector
 dotnet build "$web"
 mkdir -p "$web/App_Data"
-[ -f "$web/App_Data/ProjectDirector.sdf" ] || sqlite3 "$web/App_Data/ProjectDirector.sdf" < 002_ProjectDirectorDomain/Schema.sql
+[ -f "$web/App_Data/ProjectDirector.sdf" ] || sqlite3 "$web/App_Data/ProjectDirector.sdf" < src/ProjectDirector.Domain/Schema.sql
 touch "$web/App_Data/Error.log"
 npm install --no-save --prefix "$web" jquery jquery-ui-dist
 conf=$(mktemp)
