@@ -67,15 +67,13 @@ namespace ProjectDirector.Controllers
 
         private EmployeeViewModel FillEmployeeViewModelForUpdate(string id)
         {
-            EmployeeViewModel model;
-            model = new EmployeeViewModel
+            return new EmployeeViewModel
             {
                 Employee = repository.GetEmployees().SingleOrDefault(x => x.UserId.ToString() == id),
                 Titles = repository.GetTitles(),
                 JobTitles = repository.GetJobTitles(),
                 ContractTypes = repository.GetContractTypes()
             };
-            return model;
         }
 
         [HttpPost, Authorize]
@@ -103,7 +101,7 @@ namespace ProjectDirector.Controllers
 
                     };
                     if (model.Employee.FinishDate != null)
-                        employee.FinishDate = (DateTime)model.Employee.FinishDate;
+                        employee.FinishDate = model.Employee.FinishDate;
 
                     if (repository.UpdateEmployee(employee) > 0)
                     {
@@ -113,8 +111,7 @@ namespace ProjectDirector.Controllers
                 else
                 {
                     ModelStateError("Edit");
-                    EmployeeViewModel modelState = FillEmployeeViewModelForUpdate(model.Employee.UserId.ToString());
-                    return View(modelState);
+                    return View(FillEmployeeViewModelForUpdate(model.Employee.UserId.ToString()));
                 }
             }
             catch (Exception ex)
@@ -135,14 +132,12 @@ namespace ProjectDirector.Controllers
 
         private EmployeeViewModel FillAddressModel(int id)
         {
-            EmployeeViewModel model;
-            model = new EmployeeViewModel
+            return new EmployeeViewModel
             {
                 Employee = repository.GetEmployees().SingleOrDefault(x => x.AddressId == id),
                 Address = repository.GetAddress().SingleOrDefault(x=>x.AddressId == id),
                 Countries = repository.GetCountries()
             };
-            return model;
         }
 
         [HttpPost,Authorize]
@@ -170,8 +165,7 @@ namespace ProjectDirector.Controllers
                 DiagnosticLog.LogError(ex); 
             }
             
-            EmployeeViewModel modelState = FillAddressModel(model.Address.AddressId);
-            return View(modelState);
+            return View(FillAddressModel(model.Address.AddressId));
         }
 
         [HttpPost, Authorize]
