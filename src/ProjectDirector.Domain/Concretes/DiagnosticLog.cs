@@ -73,9 +73,9 @@ namespace ProjectDirector.Domain.Concretes
                     {
                         // The true argument opens in append mode, so earlier entries are kept and each
                         // entry goes at the end of the file.
-                        StreamWriter author = new StreamWriter(errorPath, true);
-                        author.WriteLine(error);
-                        author.Close();
+                        StreamWriter writer = new StreamWriter(errorPath, true);
+                        writer.WriteLine(error);
+                        writer.Close();
                     }
                 }
             }
